@@ -110,7 +110,7 @@ namespace UnityEngine
         static void StartPass()
         {
             foreach (var m in Object.FindObjectsOfType<MonoBehaviour>())
-                if (m.enabledNow && !m.started && !m.destroyed)
+                if (m.enabledNow && !m.started)
                 {
                     m.started = true;
                     m.Call("Start");

@@ -81,7 +81,7 @@ namespace UnityEngine.InputSystem
 
         object[] Part(int partNumber)
         {
-            return parts != null && parts.TryGetValue(partNumber, out var values) ? values : new object[0];
+            return parts.TryGetValue(partNumber, out var values) ? values : new object[0];
         }
 
         public bool ReadValueAsButton(int partNumber)

@@ -39,7 +39,6 @@ namespace UnityEngine
                         if (f.GetValue(c) is Object o && map.TryGetValue(o, out var n))
                             f.SetValue(c, n);
             copy.name = original.name + "(Clone)";
-            copy.transform.parent = null;
             copy.transform.SetParent(parent);
             if (copy.InScene && copy.activeInHierarchy)
                 copy.Activate();

@@ -1,7 +1,6 @@
 // Plain stand-in for the Unity engine, written to run the game's scripts here (Unity is not on
 // these machines): its value types, Random, and the text measure of TextGenerator.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -89,18 +88,18 @@ namespace UnityEngine
 
     /// <summary>
     /// Each character is half the font size wide; lines wrap at the extents' width and are the font
-    /// size high.
+    /// size high. The preferred width is that of one unwrapped line.
     /// </summary>
     public class TextGenerator
     {
         public float GetPreferredWidth(string str, TextGenerationSettings settings)
         {
-            return str.Split('\n').Max(l => l.Length) * settings.fontSize / 2f;
+            return str.Length * settings.fontSize / 2f;
         }
 
         public float GetPreferredHeight(string str, TextGenerationSettings settings)
         {
-            return (float)str.Split('\n').Sum(l => Math.Max(1, Math.Ceiling(l.Length * settings.fontSize / 2f / settings.generationExtents.x))) * settings.fontSize;
+            return (float)Math.Max(1, Math.Ceiling(GetPreferredWidth(str, settings) / settings.generationExtents.x)) * settings.fontSize;
         }
     }
 }
