@@ -69,10 +69,10 @@ public class DialogueManager : MonoBehaviour
             else
                 actualDialogue = dialogueDeSecours;
         }
-        DisplayDialogue();
         // Buttons are hidden while bubbles play out; DisplayDialogue shows them again after the
         // last line of a None dialogue.
         buttons.SetActive(false);
+        DisplayDialogue();
     }
 
     //Fonction de génération de bulles de dialogues, lancée soit par le start soit par les boutons en fonction

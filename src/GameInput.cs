@@ -22,5 +22,13 @@ public class GameInput
             SwipeUp.Enable();
             SwipeDown.Enable();
         }
+
+        public void Disable()
+        {
+            SwipeLeft.Disable();
+            SwipeRight.Disable();
+            SwipeUp.Disable();
+            SwipeDown.Disable();
+        }
     }
 }

@@ -39,6 +39,7 @@ public class PanelTutoController : MonoBehaviour
 
     public void Button()
     {
+        CancelInvoke("Smoothing");
         i += 10;
 
         vector.x = vector.y = i;

@@ -60,6 +60,7 @@ public class SwitchProfil : MonoBehaviour
         _inputsInstance.Player.SwipeRight.performed -= SwipeSave;
         _inputsInstance.Player.SwipeUp.performed -= SwipeDate;
         _inputsInstance.Player.SwipeDown.performed -= SwipeGetSavedProfil;
+        _inputsInstance.Player.Disable();
     }
 
     // Start is called before the first frame update

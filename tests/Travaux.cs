@@ -128,6 +128,13 @@ public class Travaux
         Assert.Equal("Game", Engine.Scene);
         Suite("wait 0.01");
         Assert.Equal("Win", Engine.Scene);
+
+        // Un dialogue d'ouverture d'une seule ligne montre aussitot les reponses.
+        Jouer("click Play", "wait 1");
+        Niveau.Profil = Niveau.DataBank.ProfilList[0];
+        Niveau.Profil.SpecialDialogue.Textes.RemoveAt(1);
+        Suite("key upArrow", "wait 2");
+        Assert.Equal("Poser une question", Textes("R4").Single());
     }
 
     [Fact]
@@ -144,6 +151,10 @@ public class Travaux
         Suite("wait 0.1");
         Assert.Null(Object.FindObjectOfType<PanelTutoController>());
         Assert.DoesNotContain("Consigne", Program.Ecran());
+
+        // Le bouton pendant l'ouverture remonte aussi jusqu'a 2500 et retire le panneau.
+        Jouer("click Play", "wait 2", "click TutoOk", "wait 1");
+        Assert.Null(Object.FindObjectOfType<PanelTutoController>());
     }
 
     [Fact]

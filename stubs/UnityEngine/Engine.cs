@@ -14,6 +14,7 @@ namespace UnityEngine
             public long due;
             public MonoBehaviour owner;
             public Action run;
+            public string method;
         }
 
         static long frame;
@@ -57,9 +58,17 @@ namespace UnityEngine
             return (long)Math.Round(seconds * 100);
         }
 
-        internal static void Schedule(MonoBehaviour owner, float seconds, Action run)
+        internal static void Schedule(MonoBehaviour owner, float seconds, Action run, string method = null)
         {
-            timers.Add(new Timer { due = frame + Math.Max(1, Frames(seconds)), owner = owner, run = run });
+            timers.Add(new Timer { due = frame + Math.Max(1, Frames(seconds)), owner = owner, run = run, method = method });
+        }
+
+        /// <summary>
+        /// Drops the owner's pending invokes of the named method.
+        /// </summary>
+        internal static void Cancel(MonoBehaviour owner, string method)
+        {
+            timers.RemoveAll(t => t.owner == owner && t.method == method);
         }
 
         internal static void DestroyLater(GameObject obj, float seconds)

@@ -26,6 +26,11 @@ namespace UnityEngine.InputSystem
                 InputSystem.enabled.Add(this);
         }
 
+        public void Disable()
+        {
+            InputSystem.enabled.Remove(this);
+        }
+
         internal void Perform(string controlPath)
         {
             if (controlPath == binding)

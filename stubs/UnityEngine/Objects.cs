@@ -253,7 +253,12 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.Schedule(this, time, () => Call(methodName));
+            Engine.Schedule(this, time, () => Call(methodName), methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.Cancel(this, methodName);
         }
 
         /// <summary>
