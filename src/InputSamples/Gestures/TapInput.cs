@@ -13,9 +13,6 @@ namespace InputSamples.Gestures
 
         internal TapInput(ActiveGesture gesture)
         {
-            // Assigning default first definitely assigns every field before any is set in this
-            // struct constructor.
-            this = default(TapInput);
             PressPosition = gesture.StartPosition;
             ReleasePosition = gesture.EndPosition;
             // Uses the gesture's time units. For example, start 0.10 and end 0.25 give 0.15.
