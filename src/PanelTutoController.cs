@@ -8,18 +8,18 @@ public class PanelTutoController : MonoBehaviour
     /// <summary>
     /// Softness starts at 3000. OnEnable restarts the fade from 2500.
     /// </summary>
-    int i = 3000;
+    int softness = 3000;
 
     private void Awake()
     {
-        vector.x = vector.y = i;
+        vector.x = vector.y = softness;
         mask = GetComponent<RectMask2D>();
     }
 
     private void OnEnable()
     {
         mask.softness = vector;
-        i = 2500;
+        softness = 2500;
         // Steps of 10 every 0.01 s take 250 steps from 2500 to 0, at least 2.5 s. Button runs it
         // back up and destroys the panel at 2500.
         Smoothing();
@@ -28,24 +28,24 @@ public class PanelTutoController : MonoBehaviour
 
     void Smoothing()
     {
-        i -= 10;
+        softness -= 10;
 
-        vector.x = vector.y = i;
+        vector.x = vector.y = softness;
         mask.softness = vector;
 
-        if (i > 0)
+        if (softness > 0)
             Invoke("Smoothing", 0.01f);
     }
 
     public void Button()
     {
         CancelInvoke("Smoothing");
-        i += 10;
+        softness += 10;
 
-        vector.x = vector.y = i;
+        vector.x = vector.y = softness;
         mask.softness = vector;
 
-        if (i < 2500)
+        if (softness < 2500)
         {
             Invoke("Button", 0.01f);
         }
