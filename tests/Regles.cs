@@ -1,4 +1,4 @@
-// Les regles sur lesquelles les travaux reposent : genre, tirage des profils speciaux, favori vide,
+// Les regles sur lesquelles les parties reposent : genre, tirage des profils speciaux, favori vide,
 // verrou apres le rendez-vous, choix du dialogue, reponse inconnue, scene de chaque fin, lectures
 // nulles du composite.
 using System;
@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using Xunit;
-using static Travaux;
+using static Parties;
 using Object = UnityEngine.Object;
 
 public class Regles

@@ -1,5 +1,5 @@
-// Un test par travail de ../shared/JOBS.md, joue par le demarrage comme un joueur : commandes,
-// puis l'ecran, les objets actifs et la scene.
+// Une partie par ce que fait le jeu, jouee par le demarrage comme un joueur : commandes, puis
+// l'ecran, les objets actifs et la scene.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -14,7 +14,7 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Travaux
+public class Parties
 {
     /// <summary>
     /// Demarre le jeu avec un hasard fixe, joue les commandes et rend les ecrans affiches.
@@ -45,7 +45,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job1_LeMenuLanceLeJeuRevientAuMenuEtQuitte()
+    public void LeMenuLanceLeJeuRevientAuMenuEtQuitte()
     {
         var sortie = Jouer("click Play");
         Assert.Contains("son clic\n  animation Fondu Start", sortie);
@@ -64,7 +64,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job2_LaFlecheGaucheMontreUneNouvelleFiche()
+    public void LaFlecheGaucheMontreUneNouvelleFiche()
     {
         Jouer("click Play", "wait 1");
         Assert.Equal(Niveau.Profil.Name, Textes("Nom").Single());
@@ -80,7 +80,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job3_LeFavoriRevientSurLaFicheAffichee()
+    public void LeFavoriRevientSurLaFicheAffichee()
     {
         Jouer("click Play", "wait 1", "key rightArrow");
         var favori = Niveau.Profil;
@@ -95,7 +95,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job4_LeRendezVousRemplaceLePanneauDeSwapParLesQuestions()
+    public void LeRendezVousRemplaceLePanneauDeSwapParLesQuestions()
     {
         Assert.Contains("animation Fiche(Clone) SwipeLeft", Jouer("click Play", "wait 1", "key upArrow"));
         Suite("wait 1.9");
@@ -107,7 +107,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job5_LeTchatJoueLesBullesPuisLaReponseChoisieJusquALaFin()
+    public void LeTchatJoueLesBullesPuisLaReponseChoisieJusquALaFin()
     {
         Jouer("click Play", "wait 1");
         Niveau.Profil = Niveau.DataBank.ProfilList[0];
@@ -138,7 +138,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job6_LePanneauTutorielSOuvrePuisSeRetireAuBouton()
+    public void LePanneauTutorielSOuvrePuisSeRetireAuBouton()
     {
         Jouer("click Play", "wait 1");
         var masque = Object.FindObjectOfType<RectMask2D>();
@@ -158,7 +158,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job7_LeCompositePointeurEstEnregistreEtCombineSesParties()
+    public void LeCompositePointeurEstEnregistreEtCombineSesParties()
     {
         Program.Demarrer();
         Assert.Equal(typeof(PointerInputComposite), InputSystem.TryGetBindingComposite("PointerInput"));
@@ -184,7 +184,7 @@ public class Travaux
     }
 
     [Fact]
-    public void Job8_UnTapDonneSesPositionsSaDureeSaDeriveEtSonInstant()
+    public void UnTapDonneSesPositionsSaDureeSaDeriveEtSonInstant()
     {
         var geste = new ActiveGesture(new Vector2(0, 0), 0.10);
         geste.SubmitPoint(new Vector2(3, 4), 0.20);
